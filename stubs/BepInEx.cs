@@ -2,16 +2,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using BepInEx.Configuration;
-using UnityEngine;
 
 namespace BepInEx
 {
     public class BepInPlugin : Attribute
     {
+        public readonly string GUID;
+
         public BepInPlugin(string GUID, string Name, string Version) => this.GUID = GUID;
-        public string GUID { get; }
     }
 
     public class BepInDependency : Attribute
@@ -19,15 +18,15 @@ namespace BepInEx
         public BepInDependency(string DependencyGUID) { }
     }
 
-    public abstract class BaseUnityPlugin : MonoBehaviour
+    public abstract class BaseUnityPlugin : UnityEngine.MonoBehaviour
     {
+        public readonly ConfigFile Config;
+
         protected BaseUnityPlugin()
         {
             string guid = ((BepInPlugin)Attribute.GetCustomAttribute(GetType(), typeof(BepInPlugin))).GUID;
             Config = new ConfigFile(Path.Combine("BepInEx", "config", guid + ".cfg"));
         }
-
-        public ConfigFile Config { get; }
     }
 }
 
@@ -42,8 +41,8 @@ namespace BepInEx.Configuration
         // The value of "key = value" under [section]; where there is none, the default, written there with its description.
         public ConfigWrapper<T> Wrap<T>(string section, string key, string description, T defaultValue)
         {
-            List<string> lines = File.Exists(path) ? File.ReadAllLines(path).ToList() : new List<string>();
-            int start = lines.FindIndex(l => l.Trim() == "[" + section + "]");
+            var lines = new List<string>(File.Exists(path) ? File.ReadAllLines(path) : new string[0]);
+            int start = lines.IndexOf("[" + section + "]");
             if (start < 0)
             {
                 lines.Add("[" + section + "]");
@@ -52,7 +51,7 @@ namespace BepInEx.Configuration
             for (int i = start + 1; i < lines.Count && !lines[i].StartsWith("["); i++)
             {
                 string[] pair = lines[i].Split('=');
-                if (pair.Length == 2 && pair[0].Trim() == key)
+                if (pair[0].Trim() == key)
                     return new ConfigWrapper<T> { Value = (T)Convert.ChangeType(pair[1].Trim(), typeof(T)) };
             }
             lines.InsertRange(start + 1, new[] { "# " + description, key + " = " + defaultValue });

@@ -52,6 +52,8 @@ namespace RoR2
     {
         public static readonly List<PlayerCharacterMasterController> instances = new List<PlayerCharacterMasterController>();
         public CharacterMaster master = new CharacterMaster();
+
+        public PlayerCharacterMasterController() => instances.Add(this);
     }
 
     public static class Chat

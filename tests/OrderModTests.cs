@@ -4,7 +4,7 @@ using Xunit;
 
 public class OrderModTests
 {
-    // The loader calls Awake once per game; ChancesOfOrder = 2 makes Order strike on every fourth stage.
+    // As the loader does, once; ChancesOfOrder = 2 makes Order strike on every fourth stage.
     static OrderModTests()
     {
         Directory.CreateDirectory("BepInEx/config");
@@ -15,10 +15,9 @@ public class OrderModTests
     private static Inventory Play(int stageClearCount, bool alive)
     {
         new Run { stageClearCount = stageClearCount }.availableTier1DropList.RemoveAt(0); // leaves Hoof
+        PlayerCharacterMasterController.instances.Clear();
         var player = new PlayerCharacterMasterController();
         player.master.alive = alive;
-        PlayerCharacterMasterController.instances.Clear();
-        PlayerCharacterMasterController.instances.Add(player);
         Inventory inventory = player.master.GetBody().inventory;
         inventory.GiveItem(ItemIndex.Syringe, 3);
         inventory.GiveItem(ItemIndex.Feather, 1);
