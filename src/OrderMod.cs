@@ -21,7 +21,7 @@ namespace OrderMod
             On.RoR2.TeleporterInteraction.OnChargingFinished += (orig, self) =>
             {
                 Random rng = new Random();
-                int r = rng.Next(1, ChanceOfOrder);
+                int r = rng.Next(1, ChanceOfOrder + 1);
                 int StageCycle = 4;
                 int StageCount = Run.instance.stageClearCount;
                 if ((StageCount + 1) % StageCycle == 0 && r < 3)
