@@ -98,8 +98,7 @@ namespace OrderMod
                     for (int i = 0; i < tier1ItemList.Count; i++)
                     {
                         int itemCount = backpack.GetItemCount(tier1ItemList[i]);
-                        bool flag = itemCount > 0;
-                        if (flag)
+                        if (itemCount > 0)
                         {
                             backpack.RemoveItem(tier1ItemList[i], itemCount);
                             Debug.Log(itemCount + " -- " + tier1ItemList[i]);
@@ -111,8 +110,7 @@ namespace OrderMod
                     for (int i = 0; i < tier2ItemList.Count; i++)
                     {
                         int itemCount = backpack.GetItemCount(tier2ItemList[i]);
-                        bool flag = itemCount > 0;
-                        if (flag)
+                        if (itemCount > 0)
                         {
                             backpack.RemoveItem(tier2ItemList[i], itemCount);
                             Debug.Log(itemCount + " -- " + tier2ItemList[i]);
@@ -124,8 +122,7 @@ namespace OrderMod
                     for (int i = 0; i < tier3ItemList.Count; i++)
                     {
                         int itemCount = backpack.GetItemCount(tier3ItemList[i]);
-                        bool flag = itemCount > 0;
-                        if (flag)
+                        if (itemCount > 0)
                         {
                             backpack.RemoveItem(tier3ItemList[i], itemCount);
                             Debug.Log(itemCount + " -- " + tier3ItemList[i]);
