@@ -134,7 +134,7 @@ namespace OrderMod
             }
         }
 
-        private static BepInEx.Configuration.ConfigWrapper<int> ChanceOrder { get; set; }
+        private static ConfigWrapper<int> ChanceOrder { get; set; }
         public static int ChanceOfOrder
         {
             get { return ChanceOrder.Value; }
